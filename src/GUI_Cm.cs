@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GUI_Cm : MonoBehaviour
+{
+    [SerializeField] public GameObject[] BaseObj = new GameObject[5];
+    [SerializeField] public Sprite[] sprBtn = new Sprite[2];
+}
