@@ -8,6 +8,18 @@ using DG.Tweening;
 /// </summary>
 public class GameController : MonoBehaviour
 {
+    /// <summary>
+    /// Game states; the values are CommDef.Gstat's, which DispChange and menuCtrl read as plain numbers.
+    /// </summary>
+    public enum State
+    {
+        Home     = CommDef.Gstat.Home,
+        GamePlay = CommDef.Gstat.Play,
+        Rule     = CommDef.Gstat.Rule,
+        Jisseki  = CommDef.Gstat.Jsk,
+        Pause    = CommDef.Gstat.Pause,
+    }
+
     [NonSerialized] public GUI_Cm guicm;
     [NonSerialized] public procUty uty;
     [NonSerialized] public procTween tw;
@@ -171,7 +183,7 @@ public class GameController : MonoBehaviour
 
     public void GameRestart()
     {
-        sp.Snd.StopSound((int)SoundPlay.SND_GM.bgm_Play);
+        sp.Snd.StopSound(CommDef.AKbn.BGM);
         DOVirtual.DelayedCall(0.5f, () =>
         {
             uty.Scene_Anten(0.5f, 0f, 2f);

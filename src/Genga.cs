@@ -106,3 +106,8 @@ public class Genga : MonoBehaviour
 
     }
 }
+
+/// <summary>
+/// Indices into Genga's colGg: Back is the half-transparent look of a stroke not reached yet.
+/// </summary>
+public enum COLOR_GG { Back }

@@ -59,7 +59,7 @@ public class Rule_3 : MonoBehaviour
     public void DispChange_R3()
     {
         Chg_KanaList(false);
-        kp.SetBootMode((int)BTN_BOOT.Rule);
+        kp.SetBootMode(CommDef.kBoot.Rule);
 
         // The character is set up half a second in, and the list appears after another three
         // seconds, so it can't be tapped while the character is still getting ready.
@@ -73,7 +73,7 @@ public class Rule_3 : MonoBehaviour
             gc.mdlAll.Set_GMode(0, (int)PERFORMANCE.Right);
             gc.mdlAll.mdlPosition();
             gc.mdlAll.mdlDisp(true);
-            gc.mdlAll.SetMtnSpeed((int)MOD_MOVE.Stop);
+            gc.mdlAll.SetMtnSpeed(CommDef.tSpd.Low);
             gc.mdlAll.DoStart();
         });
         taS.AppendInterval(3f);
@@ -228,3 +228,8 @@ public class Rule_3 : MonoBehaviour
 
 
 }
+
+/// <summary>
+/// The character's place when it performs; Right is the only one the kana table uses.
+/// </summary>
+public enum PERFORMANCE { Right }

@@ -20,8 +20,8 @@ public class SisenCtrl : MonoBehaviour
         // else target 0. Other models always use target 0.
         if (mdlNo.Equals(0))
         {
-            idx = mode.Equals((int)gmodeDef.Mode.Rank)  ?  1 :
-                 (mode.Equals((int)gmodeDef.Mode.GmStart) ?  2 :  0);
+            idx = mode.Equals(CommDef.Gm.Multi)  ?  1 :
+                 (mode.Equals(CommDef.Gm.BadW) ?  2 :  0);
         }
         else
         {

@@ -32,7 +32,7 @@ public class kanaProc : MonoBehaviour
     public void Disp_KanaList(bool disp)
     {
         kanaDispFlg = disp;
-        gc.guicm.BaseObj[(int)OBJ.KanaList].SetActive(kanaDispFlg);
+        gc.guicm.BaseObj[CommDef.uib.Kana].SetActive(kanaDispFlg);
     }
 
     public bool Is_KanaListDisp()
@@ -44,6 +44,6 @@ public class kanaProc : MonoBehaviour
     public void KanaBtn(string code)
     {
         gc.sp.PlayEffect_Gui("gui", (int)CommDef.SE_GUI.Decision);
-        if (!bootMode.Equals((int)BTN_BOOT.Play)) r3.OnKanaSelect(code);
+        if (!bootMode.Equals(CommDef.kBoot.Play)) r3.OnKanaSelect(code);
     }
 }

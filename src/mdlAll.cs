@@ -107,7 +107,7 @@ public class mdlAll : MonoBehaviour
 
         // Rank mode uses two models when para is 0 and three otherwise; every other mode uses one
         // model.
-        mdlNum = (gmode.Equals((int)gmodeDef.Mode.Rank)) ? (gmodeSub.Equals(0) ? 2 : 3) : 1;
+        mdlNum = (gmode.Equals(CommDef.Gm.Multi)) ? (gmodeSub.Equals(0) ? 2 : 3) : 1;
 
         for(int i = 0; i < mdlNum; i++)
         {
@@ -206,7 +206,7 @@ public class mdlAll : MonoBehaviour
         int idx = gc.uty.RandomValue(max, 0);
 
         // 「何か重要なものを失くした...」の時はﾌｷﾀﾞｼを出す
-        if (gmode.Equals((int)gmodeDef.Mode.GmStart))
+        if (gmode.Equals(CommDef.Gm.BadW))
         {
             gc.fk.DispFuki(true);
         }
@@ -271,7 +271,7 @@ public class mdlAll : MonoBehaviour
     public void DoStart()
     {
         // ｽﾀｰﾄ時のｾﾘﾌを喋らせる
-        DoSerifu((int)SerifuRead.SrfType.Start);
+        DoSerifu(CommDef.SrfKbn.Start);
 
         // ｽﾀｰﾄ時のﾎﾟｰｽﾞと表情
         for(int i = 0; i < mdlNum; i++)

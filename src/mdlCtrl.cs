@@ -111,12 +111,12 @@ public class mdlCtrl : MonoBehaviour
         // places them.
         if (!mdlNo.Equals(0)) return;
 
-        if(gmode.Equals((int)gmodeDef.Mode.Rank))
+        if(gmode.Equals(CommDef.Gm.Multi))
         {
             mdl.transform.position = new Vector3(28f, -5f, 0f);
             mdl.transform.localScale = Vector3.one * 6.0f;
         }
-        else if(gmode.Equals((int)gmodeDef.Mode.GmStart))
+        else if(gmode.Equals(CommDef.Gm.BadW))
         {
             mdl.transform.position = new Vector3(-50f, -2.2f, 0f);
             mdl.transform.localScale = Vector3.one * 4.0f;

@@ -1,7 +1,5 @@
 using System;
 using DG.Tweening;
-using moduleMdl;
-using moduleRule;
 using UnityEngine;
 
 public class procMain
@@ -34,7 +32,7 @@ public class procMain
 	{
 		// Scope mode is fixed once per round. Drag handlers and the flag effects both read this
 		// flag, so it must be set before any input arrives.
-		mode_BadW = (m_Struct.BadWapprod)mode==m_Struct.BadWapprod.ScopeIn; 
+		mode_BadW = mode==CommDef.Gm.BadW; 
 		DOVirtual.DelayedCall(0.5f, () => {
 		});
 	}
@@ -56,8 +54,8 @@ public class procMain
 	{
 		if (!mode_BadW) 
 			gc.sp.PlayEffect_Eff("hata",1);
-		// Effects play in any state, but rule generation only runs while Playing.
-		if (gc.GetGameState()==(int)m_Struct.Game.GameState.Playing)
+		// Effects play in any state, but rule generation only runs on the rule page (state Rule).
+		if (gc.GetGameState()==(int)GameController.State.Rule)
 			rm.r3.GenProc(para);
 	}
 	
@@ -65,7 +63,7 @@ public class procMain
 	{
 		if (!mode_BadW) 
 			gc.sp.PlayEffect_Eff("hata",2);
-		if (gc.GetGameState()==(int)m_Struct.Game.GameState.Playing)
+		if (gc.GetGameState()==(int)GameController.State.Rule)
 			DOVirtual.DelayedCall(0.5f,()=>
 			{
 				rm.r3.TehataEndProc();
@@ -74,10 +72,10 @@ public class procMain
 	}
 	
 	public void CleanUpProc(){
-		// This reads the previous state, not the current one. Rules close only if the game was
-		// Playing before cleanup.
+		// This reads the previous state, not the current one. Rules close only if the rule page was
+		// shown before cleanup.
 		var GSStae=gc.GetGameStateMae() ;
-		if (GSStae==(int)m_Struct.Game.GameState.Playing){ 
+		if (GSStae==(int)GameController.State.Rule){ 
 			rm.CloseProc();
 		}  
 	}
@@ -93,7 +91,7 @@ public class procMain
 		if (gc.ChkGameEnd()) return;
 
 		// A click while paused only resumes the game, so it never starts a scope drag.
-		if (gc.GetGameState() == (int)m_Struct.Game.GameState.GamePaused)
+		if (gc.GetGameState() == (int)GameController.State.Pause)
 		{
 			ResumeByClick();
 			return;

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 
 /// <summary>
@@ -220,6 +222,44 @@ public class procUty
     public void Scene_Anten(float fInTime, float fOutTime, float fInterval)
     {
 
+    }
+
+    ////////////////////////////////
+    /////ﾗﾝﾀﾞﾑ値    min 以上 max 未満
+    public int RandomValue(int max, int min)
+    {
+        return Random.Range(min, max);
+    }
+
+    /////1/n の確率で true
+    public bool RandomBoot(int n)
+    {
+        return Random.Range(0, n).Equals(0);
+    }
+
+    /////"FFAFF6" のような16進の色をColorに ( alpha は 0-255 )
+    public Color ChangeRgbToColor(string rgb, int alpha)
+    {
+        float r = System.Convert.ToInt32(rgb.Substring(0, 2), 16) * CommDef.Df.COLBASE;
+        float g = System.Convert.ToInt32(rgb.Substring(2, 2), 16) * CommDef.Df.COLBASE;
+        float b = System.Convert.ToInt32(rgb.Substring(4, 2), 16) * CommDef.Df.COLBASE;
+        return new Color(r, g, b, alpha * CommDef.Df.COLBASE);
+    }
+
+    /////画面上の位置に tag のUIがあるか
+    public bool IsPointerOverUIObject(Vector2 screenPos, string tag)
+    {
+        PointerEventData eventData = new PointerEventData(EventSystem.current);
+        eventData.position = screenPos;
+        List<RaycastResult> results = new List<RaycastResult>();
+        EventSystem.current.RaycastAll(eventData, results);
+        return results.Exists(r => r.gameObject.CompareTag(tag));
+    }
+
+    /////ｹﾞｰﾑ終了
+    public void gameEnd()
+    {
+        Application.Quit();
     }
 
 

@@ -92,6 +92,20 @@ namespace CommDef
         public const int    Puyo = 7;
         public const int    Cli1 = 8;
     };
+    //--------------------------
+    // gui の効果音 ( gEff の番号 = gui_XX のファイル番号 )
+    public  static class SE_GUI
+    {
+        public const int    Decision    = gEff.Cli1;
+        public const int    DecisionSub = gEff.Puyo;
+        public const int    Pause       = gEff.Pi;
+        public const int    CommonEx    = gEff.Ka;
+    };
+    // oth の効果音 ( other_XX のファイル番号 )
+    public  static class SE_OTH
+    {
+        public const int    Result = 3;
+    };
     public  static class hataEff
     {
         /// <summary>
@@ -168,6 +182,13 @@ namespace CommDef
         public string   GCode;
         public string   trigName;
         public float    Row;
+    };
+
+    public struct Serifu
+    {
+        public string   Word;
+        public bool     Paku;
+        public float    delay;
     };
 
     public struct WordDat
