@@ -10,7 +10,7 @@ namespace DG.Tweening
 {
     public enum Ease { Linear, InSine, OutSine, InOutSine, OutQuad, OutCubic, OutExpo }
     public enum LoopType { Restart, Yoyo }
-    public enum PathType { Linear, CatmullRom }
+    public enum PathType { CatmullRom }
     public enum PathMode { Full3D }
 
     public delegate void TweenCallback();

@@ -155,11 +155,11 @@ namespace UnityEngine
         public float GetBlendShapeWeight(int index) => weights[index];
     }
 
+    /// <summary>Plain: no particles are made.</summary>
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class CanvasGroup : Behaviour
