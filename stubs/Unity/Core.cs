@@ -177,7 +177,7 @@ namespace UnityEngine
         static bool loaded;
         public static readonly List<Exception> errors = new List<Exception>();
 
-        public static event Action<float> tweenUpdate;
+        internal static event Action<float> tweenUpdate;
 
         /// <summary>Forgets the scene: every object, tween and the clock (a new start).</summary>
         public static void Reset()
@@ -190,7 +190,7 @@ namespace UnityEngine
             resetting?.Invoke();
         }
 
-        public static event Action resetting;
+        internal static event Action resetting;
 
         public static void Load()
         {
