@@ -170,8 +170,7 @@ public class homeCtrl : MonoBehaviour
 		gc .sp .PlayEffect_Gui( "gui" , 7 );
 
 		btmIdx = idx;
-		// idx 0 has already returned, so dispTgt is always 2 here.
-		int dispTgt = ( ( idx .Equals( 0 ) )? 1 : 2 );	//1 is Game , 2 is Rule
+		int dispTgt = ( ( idx .Equals( 1 ) )? 1 : 2 );	//1 is Game , 2 is Rule
 
 		//カテゴリーを上にうめる
 		Sequence s = DOTween .Sequence( );

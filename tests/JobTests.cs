@@ -48,25 +48,32 @@ public class JobTests : Play
         Assert.Equal("btn_normal", Get<Image>("btnTop1").sprite.name);
         Assert.Equal(1f, Get<Transform>("btnTop1").localScale.x, 3);
 
-        Do("click btnTop1", "wait 0.2");
+        Do("click btnTop2", "wait 0.2");
         Assert.True(Shown("bbTop"));
         Do("wait 0.8");
         Assert.Equal(new Vector2(-300, 250), Get<RectTransform>("baseTitle").anchoredPosition);
         Assert.Equal(0.7f, Get<Transform>("baseTitle").localScale.x, 3);
         Assert.True(Shown("bbRule"));
-        Assert.False(Shown("bbTop"));
+        Assert.False(Shown("bbTop") || Shown("bbGame"));
 
         Do("click btnRuleRet", "wait 1");
         Assert.Equal(new Vector2(0, 50), Get<RectTransform>("baseTitle").anchoredPosition);
         Assert.True(Shown("bbTop"));
         Assert.False(Shown("bbRule"));
+
+        Do("click btnTop1", "wait 1");
+        Assert.True(Shown("bbGame"));
+        Assert.False(Shown("bbTop") || Shown("bbRule"));
+        Do("click btnGameRet", "wait 1");
+        Assert.True(Shown("bbTop"));
+        Assert.False(Shown("bbGame"));
     }
 
     [Fact]
     public void Job3_RulePageOneShowsTheChosenStroke()
     {
         Start();
-        Do("click btnTop1", "wait 1", "click btnRule1", "wait 0.6");
+        Do("click btnTop2", "wait 1", "click btnRule1", "wait 0.6");
         Assert.Equal("原画の種類", Get<Text>("txtTitle").text);
         Assert.False(Shown("Home"));
         Do("wait 0.5");
@@ -88,7 +95,7 @@ public class JobTests : Play
     public void Job4_TheCharacterSignalsTheChosenKanaStrokeByStroke()
     {
         Start();
-        Do("click btnTop1", "wait 1", "click btnRule4", "wait 1");
+        Do("click btnTop2", "wait 1", "click btnRule4", "wait 1");
         Assert.True(Body.activeInHierarchy);
         Assert.Equal(new Vector3(0, -5, 0), Body.transform.position);
         Assert.Equal(6f, Body.transform.localScale.x);
@@ -198,7 +205,7 @@ public class JobTests : Play
         Assert.True(Shown("Home") && Shown("btnMenu"));
         Assert.False(Shown("pnlMenu"));
 
-        Do("click btnTop1", "wait 1", "click btnRule4", "wait 4", "click btnMenu");
+        Do("click btnTop2", "wait 1", "click btnRule4", "wait 4", "click btnMenu");
         Assert.False(Shown("Rule"));
         Assert.True(Shown("btnRestart"));
         Do("press 100 100", "release");      // outside the menu: resume
@@ -254,7 +261,7 @@ public class JobTests : Play
     public void Job8_TheCharacterBlinksAndItsMouthFollowsTheLine()
     {
         Start();
-        Do("click btnTop1", "wait 1", "click btnRule4", "wait 0.6");
+        Do("click btnTop2", "wait 1", "click btnRule4", "wait 0.6");
         var face = Body.transform.Find("face").GetComponent<SkinnedMeshRenderer>();
         float W(string shape) => face.GetBlendShapeWeight(Array.IndexOf(MdlParaDef.FaceList.fName, shape));
         string[] mouth = { "Fcl_MTH_A", "Fcl_MTH_I", "Fcl_MTH_U", "Fcl_MTH_E", "Fcl_MTH_O" };
@@ -271,5 +278,41 @@ public class JobTests : Play
         Assert.InRange(eyeMax, 90f, 100f);
         Assert.All(mouth, m => Assert.Equal(0f, W(m)));
         Assert.Equal(0f, W("Fcl_EYE_Sorrow"));
+    }
+
+    [Fact]
+    public void Job9_TheGameMenuShowsEachModesCoursesAndGoesBack()
+    {
+        Start();
+        Do("click btnTop1", "wait 1");
+        Assert.Equal(new Vector2(-300, 250), Get<RectTransform>("baseTitle").anchoredPosition);
+        Assert.True(Shown("bbGame"));
+
+        Do("enter pnlEasy", "wait 0.1");
+        Assert.InRange(Get<Transform>("pnlTCap1").localScale.x, 1.1f, 1.2f);
+        Do("exit pnlEasy", "wait 1");
+        Assert.Equal(1f, Get<Transform>("pnlTCap1").localScale.x);
+
+        string Caption(int i) => Child($"btnGameSub{i}", "txt").GetComponent<Text>().text;
+        Do("click btnGame2");
+        Assert.True(Shown("btnGameSub0") && Shown("btnGameSub1"));
+        Assert.False(Shown("btnGameSub2") || Shown("bbGame"));
+        Assert.Equal(new[] { "1.5倍速", "2倍速" }, new[] { Caption(0), Caption(1) });
+        Printed();
+        Do("click btnGameSub1");
+        Assert.Contains("sound gui: gui_08", Printed());
+
+        Do("click btnGameSubRet", "click btnGame5");
+        Assert.True(Shown("btnGameSub0"));
+        Assert.False(Shown("btnGameSub1") || Shown("btnGameSub2"));
+        Assert.Equal("大荒れの海", Caption(0));
+
+        Do("click btnGameSubRet");
+        Assert.True(Shown("bbGame"));
+        Assert.False(Shown("bbGameSub"));
+        Do("click btnGameRet", "wait 1");
+        Assert.Equal(new Vector2(0, 50), Get<RectTransform>("baseTitle").anchoredPosition);
+        Assert.True(Shown("bbTop"));
+        Assert.False(Shown("bbGame"));
     }
 }
