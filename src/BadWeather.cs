@@ -16,6 +16,7 @@ public class BadWeather : MonoBehaviour
     private const float kamiTime = 10.0f;                   // 雷遅延
     private float ktime;
     private bool kamiFlg;
+    private Tween twnYoru;                                  // 夜明けﾌｪｰﾄﾞ
 
     public void SetUp(GameController GC)
     {
@@ -74,12 +75,14 @@ public class BadWeather : MonoBehaviour
     {
         if(yoruFlg)
         {
-            // Night is turned on instantly, but Chg_AsaYoru(false) fades it out over 5 seconds.
+            // Night is turned on instantly, but Chg_AsaYoru(false) fades it out over 5 seconds; a
+            // fade still running is stopped first.
+            gc.tw.TweenStop(twnYoru, false);
             Chg_AsaYoruSub(1.0f);
         }
         else
         {
-            DOVirtual.Float(1.0f, 0.0f, 5.0f, value => Chg_AsaYoruSub(value));
+            twnYoru = DOVirtual.Float(1.0f, 0.0f, 5.0f, value => Chg_AsaYoruSub(value));
         }
     }
 

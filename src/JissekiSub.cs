@@ -46,6 +46,7 @@ public class JissekiSub : MonoBehaviour
             gc.sp.PlayEffect_Eff("oth", 2);
 
         float sp = 2;
+        gc.tw.TweenStop(twn, false);
         // Always counts 0 to 100 over 2 s; DispDataMain clamps each step to maxVal, so a value of
         // 40 stops the meter at 40 while the tween keeps running.
         twn =  DOVirtual.Int(0, 100, sp, value=>DispDataMain(value)).SetEase(Ease.OutSine);

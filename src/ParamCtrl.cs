@@ -51,7 +51,7 @@ public class ParamCtrl : MonoBehaviour
         idx_MthU = fDat[(int)MdlParaDef.FaceList.fEnum.mth_U].Idx;
         idx_MthE = fDat[(int)MdlParaDef.FaceList.fEnum.mth_E].Idx;
         idx_MthO = fDat[(int)MdlParaDef.FaceList.fEnum.mth_O].Idx;
-        idx_Eye  = fDat[(int)MdlParaDef.FaceList.fEnum.eye_Sorrow].Idx;
+        idx_Eye  = fDat[(int)MdlParaDef.FaceList.fEnum.eye_Close].Idx;
         idx_Mayu = fDat[(int)MdlParaDef.FaceList.fEnum.brw_Sorrow].Idx;
     }
 

@@ -22,7 +22,7 @@ public class mthCtrl : MonoBehaviour
 
     /// <summary>
     /// Kana map to mouth shapes 0..4 (a, i, u, e, o) or 5 (hold). Any character not listed,
-    /// including the small kana missing from the table, throws KeyNotFoundException in Set_BoonIdx.
+    /// such as the small kana missing from the table, throws KeyNotFoundException in Set_BoonIdx.
     /// </summary>
     public Dictionary<string, int> dic = new Dictionary<string, int>()
     {
@@ -40,9 +40,9 @@ public class mthCtrl : MonoBehaviour
         { "だ", 0 }, { "ぢ", 1 }, { "づ", 2 }, { "で", 3 }, { "ど", 4 },
         { "ば", 0 }, { "び", 1 }, { "ぶ", 2 }, { "べ", 3 }, { "ぼ", 4 },
         { "ぱ", 0 }, { "ぴ", 1 }, { "ぷ", 2 }, { "ぺ", 3 }, { "ぽ", 4 },
-        { "わ", 0 }, { "ん", 5 },
+        { "わ", 0 }, { "を", 4 }, { "ん", 5 },
         { "ゃ", 0 }, { "ゅ", 2 }, { "ょ", 4 }, { "っ", 2 },
-        { "、", 5 }, { "ー", 5 }
+        { "、", 5 }, { "。", 5 }, { "ー", 5 }
     };
 
     private int[] iSrf;         // Silhouetの軸・・0/X➝Y➝Z➝SX➝SY➝XYｸﾘｯﾌﾟ

@@ -21,8 +21,7 @@ public class procAnim : MonoBehaviour
     /// <param name="layerIdx"></param>
     public void PlayByStateName(string stateNm, int layerIdx = 0)
     {
-        // Checks only layer 0, whatever layerIdx is passed.
-        if(!CurrentAnimStateIs(stateNm))
+        if(!CurrentAnimStateIs(stateNm, layerIdx))
         {
             anim.Play(stateNm, layerIdx, 0f);
         }
@@ -33,9 +32,9 @@ public class procAnim : MonoBehaviour
     /// </summary>
     /// <param name="tgtnm"></param>
     /// <returns></returns>
-    public bool CurrentAnimStateIs(string tgtnm)
+    public bool CurrentAnimStateIs(string tgtnm, int layerIdx = 0)
     {
-        return anim.GetCurrentAnimatorStateInfo(0).IsName(tgtnm);
+        return anim.GetCurrentAnimatorStateInfo(layerIdx).IsName(tgtnm);
     }
 
     /// <summary>

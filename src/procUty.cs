@@ -151,13 +151,13 @@ public class procUty
     {
         T temp;
         int rdmBx;
-        // This makes only Length/2 random swaps over the first half. Every element can move, but
-        // the orders that come out are not equally likely.
-        int loopTm = arr.Length / 2;
+        // Each position takes a random item from those not yet placed, so every order is equally
+        // likely.
+        int loopTm = arr.Length;
 
         for (int i = 0; i < loopTm; i++)
         {
-            rdmBx = Random.Range(0, arr.Length);
+            rdmBx = Random.Range(i, arr.Length);
             temp = arr[i];
             arr[i] = arr[rdmBx];
             arr[rdmBx] = temp;

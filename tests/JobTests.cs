@@ -271,13 +271,23 @@ public class JobTests : Play
         {
             Do("wait 0.0166");
             mouthMax = Math.Max(mouthMax, mouth.Max(W));
-            eyeMax = Math.Max(eyeMax, W("Fcl_EYE_Sorrow"));
-            Assert.Equal(W("Fcl_EYE_Sorrow") / 2, W("Fcl_BRW_Sorrow"), 3);
+            eyeMax = Math.Max(eyeMax, W("Fcl_EYE_Close"));
+            Assert.Equal(W("Fcl_EYE_Close") / 2, W("Fcl_BRW_Sorrow"), 3);
         }
         Assert.InRange(mouthMax, 50f, 100f);
         Assert.InRange(eyeMax, 90f, 100f);
         Assert.All(mouth, m => Assert.Equal(0f, W(m)));
-        Assert.Equal(0f, W("Fcl_EYE_Sorrow"));
+        Assert.Equal(0f, W("Fcl_EYE_Close"));
+
+        // a line with the object particle and a full stop: を opens the O shape, 。 holds
+        Get<mthCtrl>("mdlAll").LipSync("てをふる。");
+        float oMax = 0;
+        for (int i = 0; i < 30; i++)
+        {
+            Do("wait 0.0166");
+            oMax = Math.Max(oMax, W("Fcl_MTH_O"));
+        }
+        Assert.InRange(oMax, 50f, 100f);
     }
 
     [Fact]

@@ -9,11 +9,11 @@ namespace SaveCtrlDef
         /// </summary>
         public const int DNUM = 4;
         /// <summary>
-        /// BGM works out to 1 and EFF, GUI and VOI to 6, so they are not 0 to 3 slot indices.
+        /// Slot indices 0 to 3 into the VOL_DAT arrays.
         /// </summary>
-        public const int BGM  = 0 + 1;
-        public const int EFF  = BGM + 5;
-        public const int GUI  = EFF;
-        public const int VOI  = GUI;
+        public const int BGM  = 0;
+        public const int EFF  = BGM + 1;
+        public const int GUI  = EFF + 1;
+        public const int VOI  = GUI + 1;
     }
 }
