@@ -114,7 +114,7 @@ public class DispChange : MonoBehaviour
 			{
 				return ;
 			}
-			imgBk[ 0 ] .sprite = sprBk[ (int)Img.Nml ];
+			imgBk[ 0 ] .sprite = sprBk[ Img.Nml ];
 			imgBk[ 0 ] .gameObject .SetActive( true );
 			return ;
 		}
@@ -135,15 +135,15 @@ public class DispChange : MonoBehaviour
 			{
 				if ( md.Equals( 1 ) )
 				{
-					imgBk[ 0 ] .sprite = sprBk[ (int)Img.Black ];
+					imgBk[ 0 ] .sprite = sprBk[ Img.Black ];
 				}
 				else if ( md.Equals( 2 ) )
 				{
-					imgBk[ 0 ] .sprite = sprBk[ (int)Img.Star ];
+					imgBk[ 0 ] .sprite = sprBk[ Img.Star ];
 				}
 				else
 				{
-					imgBk[ 0 ] .sprite = sprBk[ (int)Img.Nml ];
+					imgBk[ 0 ] .sprite = sprBk[ Img.Nml ];
 				}
 				imgBk[ 0 ] .gameObject .SetActive( true );
 			} break;
@@ -158,7 +158,7 @@ public class DispChange : MonoBehaviour
 			//もーどう
 			case 4 :
 			{
-				imgBk[ 0 ] .sprite = sprBk[ (int)Img.Nml ];
+				imgBk[ 0 ] .sprite = sprBk[ Img.Nml ];
 				imgBk[ 0 ] .gameObject .SetActive( true );
 				//三連ゲージ
 				goCvsMulti[ 0 ] .SetActive( true );

@@ -142,7 +142,7 @@ public class GameController : MonoBehaviour
         // While the game is paused, pressing menu again does nothing. This keeps gmState_Mae from
         // being overwritten with Pause.
         if (GetGameState().Equals((int)GameController.State.Pause)) return;
-        sp.PlayEffect_Gui("gui", (int)CommDef.SE_GUI.DecisionSub);
+        sp.PlayEffect_Gui("gui", CommDef.SE_GUI.DecisionSub);
         GamePause();
     }
 
@@ -178,7 +178,7 @@ public class GameController : MonoBehaviour
         gmState_Mae = gmState;
         gmState = (int)GameController.State.Pause;
         menu.DispMenu();
-        sp.PlayEffect_Gui("gui", (int)CommDef.SE_GUI.Pause);
+        sp.PlayEffect_Gui("gui", CommDef.SE_GUI.Pause);
     }
 
     public void GameRestart()
@@ -200,7 +200,7 @@ public class GameController : MonoBehaviour
 
     public void JskBtn()
     {
-        sp.PlayEffect_Gui("gui", (int)CommDef.SE_GUI.CommonEx);
+        sp.PlayEffect_Gui("gui", CommDef.SE_GUI.CommonEx);
         // The screen switches half a second later so the button sound can play first.
         DOVirtual.DelayedCall(0.5f, () =>
         {

@@ -53,7 +53,7 @@ public class RcdUpdate : MonoBehaviour
 
         if (flg)
         {
-            gc.sp.PlayEffect_Eff("oth", (int)CommDef.SE_OTH.Result);
+            gc.sp.PlayEffect_Eff("oth", CommDef.SE_OTH.Result);
             twn = rectMsg.DOPunchScale(Vector3.one * 0.1f, 5f, 3).SetLoops(-1);
         } else
         {

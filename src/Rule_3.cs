@@ -215,13 +215,13 @@ public class Rule_3 : MonoBehaviour
     //ボタン制御
     public void RepeatBtn()
     {
-        gc.sp.PlayEffect_Gui("gui", (int)CommDef.SE_GUI.Decision);
+        gc.sp.PlayEffect_Gui("gui", CommDef.SE_GUI.Decision);
         RepeatProc();
     }
 
     public void ReturnBtn()
     {
-        gc.sp.PlayEffect_Gui("gui", (int)CommDef.SE_GUI.Decision);
+        gc.sp.PlayEffect_Gui("gui", CommDef.SE_GUI.Decision);
         ReturnProc();
     }
 

@@ -15,13 +15,13 @@ public class btnRule : MonoBehaviour
 
     public void GengaBtn(int idx)
     {
-        gc.sp.PlayEffect_Gui("gui", (int)CommDef.SE_GUI.DecisionSub);
+        gc.sp.PlayEffect_Gui("gui", CommDef.SE_GUI.DecisionSub);
         rMain.r2.GengaProc(idx);
     }
 
     public void TopBtn()
     {
-        gc.sp.PlayEffect_Gui("gui", (int)CommDef.SE_GUI.DecisionSub);
+        gc.sp.PlayEffect_Gui("gui", CommDef.SE_GUI.DecisionSub);
         rMain.ReturnTop();
     }    
 }

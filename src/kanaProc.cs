@@ -43,7 +43,7 @@ public class kanaProc : MonoBehaviour
     //ボタン制御
     public void KanaBtn(string code)
     {
-        gc.sp.PlayEffect_Gui("gui", (int)CommDef.SE_GUI.Decision);
+        gc.sp.PlayEffect_Gui("gui", CommDef.SE_GUI.Decision);
         if (!bootMode.Equals(CommDef.kBoot.Play)) r3.OnKanaSelect(code);
     }
 }
