@@ -26,10 +26,7 @@ public class SaveManager1
 
 	public void Data_Save( )
 	{
-		object so = new object( );
-		// The new object is replaced at once; Save receives svData itself.
-		so = svData;	//代入
-		su .Save( so );
+		su .Save( svData );
 	}
 
 	public void Data_Load( )

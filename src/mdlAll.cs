@@ -216,8 +216,7 @@ public class mdlAll : MonoBehaviour
         }
 
         // ｾﾘﾌ＆ﾘﾋﾟﾝｸｽﾙｰ
-        CommDef.Serifu res = new CommDef.Serifu();
-        res = sr.Ret_Serifu(kbn, idx);
+        CommDef.Serifu res = sr.Ret_Serifu(kbn, idx);
 
         if (res.Paku)
         {

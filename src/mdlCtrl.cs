@@ -146,19 +146,16 @@ public class mdlCtrl : MonoBehaviour
     {
         // A negative Row picks a random value for the Animator's Row parameter, which is the
         // default; the value comes from RandomValue(3, 0).
-        float tmp = (Row < 0) ? gc.uty.RandomValue(3, 0) : Row;
-        anim.SetPara_Float("Row", tmp);
+        anim.SetPara_Float("Row", (Row < 0) ? gc.uty.RandomValue(3, 0) : Row);
         anim.SetPara_Trigger(trigName);
     }
 
     public void Face_Change(bool flg)
     {
-        int idx = mdlNo;
-
         // Face weights are cleared first so a new expression never mixes with the previous one.
         pc.ClearFaceData();
 
-        switch (idx)
+        switch (mdlNo)
         {
             case 0:     // ﾕｰｻﾞ・・困惑/の陽気
                 if (flg)
@@ -206,11 +203,9 @@ public class mdlCtrl : MonoBehaviour
     public void Face_Default()
     {
         // Model 0 has no default case, so its resting face is all weights at zero after the clear.
-        int idx = mdlNo;
-
         pc.ClearFaceData();
 
-        switch (idx)
+        switch (mdlNo)
         {
             case 1:     // Baff
                 pc.SetFaceData(MdlParaDef.FaceList.fEnum.eye_Sorrow, 100.0f);
@@ -224,8 +219,7 @@ public class mdlCtrl : MonoBehaviour
 
     public void DoStartPose()
     {
-        float val = gc.uty.RandomValue(3, 0);
-        anim.SetPara_Float("Row", val);
+        anim.SetPara_Float("Row", gc.uty.RandomValue(3, 0));
 
         // If Start is already playing it is not restarted, but the Row value and face are still
         // reset.

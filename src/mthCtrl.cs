@@ -178,11 +178,9 @@ public class mthCtrl : MonoBehaviour
         // current string.
         Array.Resize(ref iSrf, moji.Length);
 
-        string tmp;
         for(int i = 0; i < moji.Length; i++)
         {
-            tmp = moji.Substring(i, 1);
-            iSrf[i] = dic[tmp];
+            iSrf[i] = dic[moji.Substring(i, 1)];
         }
     }
 }

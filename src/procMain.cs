@@ -74,8 +74,7 @@ public class procMain
 	public void CleanUpProc(){
 		// This reads the previous state, not the current one. Rules close only if the rule page was
 		// shown before cleanup.
-		var GSStae=gc.GetGameStateMae() ;
-		if (GSStae==(int)GameController.State.Rule){ 
+		if (gc.GetGameStateMae()==(int)GameController.State.Rule){ 
 			rm.CloseProc();
 		}  
 	}

@@ -85,12 +85,9 @@ public class procUty
 
     public float PosRndSetX()
     {
-        float deg;
-
         // The int overload of Random.Range is used, so the angle is a whole number from -90 to
         // 269.
-        deg = -90 + Random.Range(0,360);
-        return deg;
+        return -90 + Random.Range(0,360);
     }
 
     /////////////////////////////////
@@ -99,29 +96,20 @@ public class procUty
     /////   １変化後の時間を設定
     public float chgPermit(float bTm, float uTm)
     {
-        float rTm;
-
-        rTm=Random.Range(bTm, uTm);
-        return rTm;
+        return Random.Range(bTm, uTm);
     }
 
     public float RndFactor()
     {
-        int rnd;
-
         // The result is -1, 0 or 1, since the int upper bound is exclusive.
-        rnd = Random.Range(0, 3) - 1;
-        return rnd;
+        return Random.Range(0, 3) - 1;
     }
 //////////////時間計測
     public bool TimeCheck(ref float USType,float SetTm) 
     {
-        float rSetTm;
-
         //引数にﾊﾟｽするとﾄﾞｳしてもType定義する必要がある
         USType += Time.deltaTime;
-        rSetTm=SetTm;
-        if( USType >= rSetTm ) 
+        if( USType >= SetTm ) 
         {
             // The counter goes back to zero when it fires, so this works as a repeating interval.
             // Any time beyond SetTm is dropped.
@@ -135,14 +123,11 @@ public class procUty
     //指定秒経過後、processを実行するﾒｿｯﾄﾞ
     public bool ReadyTimer(ref float USType, float SetTm)
     {
-        float rSetTm;
-
         //引数にﾊﾟｽするとﾄﾞｳしてもType定義する必要がある
         USType += Time.deltaTime;
-        rSetTm = SetTm;
         // Unlike TimeCheck, the counter is never reset, so once SetTm has passed this returns true
         // every frame.
-        if (USType >= rSetTm) return true;
+        if (USType >= SetTm) return true;
         else return false;
 
     }
@@ -153,9 +138,7 @@ public class procUty
         int rdmBx;
         // Each position takes a random item from those not yet placed, so every order is equally
         // likely.
-        int loopTm = arr.Length;
-
-        for (int i = 0; i < loopTm; i++)
+        for (int i = 0; i < arr.Length; i++)
         {
             rdmBx = Random.Range(i, arr.Length);
             temp = arr[i];
