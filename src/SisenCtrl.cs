@@ -16,7 +16,7 @@ public class SisenCtrl : MonoBehaviour
     {
         int idx;
 
-        // Only model 0 changes its gaze by mode: Rank uses target 1, GmStart target 2, anything
+        // Only model 0 changes its gaze by mode: Multi uses target 1, BadW target 2, anything
         // else target 0. Other models always use target 0.
         if (mdlNo.Equals(0))
         {

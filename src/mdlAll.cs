@@ -105,7 +105,7 @@ public class mdlAll : MonoBehaviour
         gmode    = mode;
         gmodeSub = para;
 
-        // Rank mode uses two models when para is 0 and three otherwise; every other mode uses one
+        // Multi mode uses two models when para is 0 and three otherwise; every other mode uses one
         // model.
         mdlNum = (gmode.Equals(CommDef.Gm.Multi)) ? (gmodeSub.Equals(0) ? 2 : 3) : 1;
 
