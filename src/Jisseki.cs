@@ -106,7 +106,7 @@ public class Jisseki : MonoBehaviour
 	/// </summary>
     public void OnBtnPress(int idx)
     {
-        gc.sp.PlayEffect_Gui("gui", 5);
+        gc.sp.PlayEffect_Gui("gui", CommDef.gEff.Pich);
 
         OnBtnPressProc(idx);
     }
@@ -137,7 +137,7 @@ public class Jisseki : MonoBehaviour
     /// </summary>
     public void ReturnHome()
     {
-        gc.sp.PlayEffect_Gui("gui", 5);
+        gc.sp.PlayEffect_Gui("gui", CommDef.gEff.Pich);
 
         // Waits 0.5 s so the button sound plays before the home screen replaces this one.
         DOVirtual.DelayedCall(0.5f, () => {

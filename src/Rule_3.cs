@@ -117,7 +117,7 @@ public class Rule_3 : MonoBehaviour
         taS.AppendCallback(() =>
         {
             Disp_Genga(true);
-            gc.mdlAll.DoSerifu(1);
+            gc.mdlAll.DoSerifu(CommDef.SrfKbn.Tht_S);
         });
         taS.AppendInterval(0.5f);
         taS.AppendCallback(() =>
@@ -128,7 +128,7 @@ public class Rule_3 : MonoBehaviour
 
     private void RepeatProc()
     {
-        // Set so that a replay ends without line 2 being spoken again.
+        // Set so that a replay ends without the closing line (Tht_E) being spoken again.
         repFlg = true;
         kDat = kr.Ret_KanaData(nowCode);
 
@@ -150,7 +150,7 @@ public class Rule_3 : MonoBehaviour
     /// </summary>
     public void TehataEndProc()
     {
-        if (!repFlg) gc.mdlAll.DoSerifu(2);
+        if (!repFlg) gc.mdlAll.DoSerifu(CommDef.SrfKbn.Tht_E);
         gen.DoFocus(true);
         Disp_BtnPanel(true);
         gc.menu.MenuBtnDisp(true);

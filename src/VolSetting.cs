@@ -153,7 +153,7 @@ public class VolSetting : MonoBehaviour
     }
     public void MuteBtn(int idx)
     {
-        gc.sp.PlayEffect_Gui("gui", 2);
+        gc.sp.PlayEffect_Gui("gui", CommDef.gEff.Pa);
 
         volDat.mute[idx] = !volDat.mute[idx];
         Chg_MuteIcon(idx);
@@ -166,7 +166,7 @@ public class VolSetting : MonoBehaviour
     /// </summary>
     public void Def_Volume()
     {
-        gc.sp.PlayEffect_Gui("gui", 3);
+        gc.sp.PlayEffect_Gui("gui", CommDef.gEff.Pa2);
 
         for(int ii = 0; ii < 4; ii++)
         {

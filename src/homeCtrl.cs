@@ -167,7 +167,7 @@ public class homeCtrl : MonoBehaviour
 		{
 			return ;
 		}
-		gc .sp .PlayEffect_Gui( "gui" , 7 );
+		gc .sp .PlayEffect_Gui( "gui" , CommDef.gEff.Puyo );
 
 		btmIdx = idx;
 		int dispTgt = ( ( idx .Equals( 1 ) )? 1 : 2 );	//1 is Game , 2 is Rule
@@ -195,7 +195,7 @@ public class homeCtrl : MonoBehaviour
 	//戻り
 	public void RetBtnProc( int kbn )
 	{
-		gc .sp .PlayEffect_Gui( "gui" , 5 );
+		gc .sp .PlayEffect_Gui( "gui" , CommDef.gEff.Pich );
 		// Game and Rule go back to the top screen with the title moved back down; GameSub goes
 		// back to Game with no title movement.
 		if ( ( kbn .Equals( 1 ) ) || ( kbn .Equals( 2 ) ) )	//ゲーム or ルール
@@ -227,7 +227,7 @@ public class homeCtrl : MonoBehaviour
 	//ゲームサブ
 	private void OnGSubMenuBtn( int mode , int mode2 )
 	{
-		gc .sp .PlayEffect_Gui( "gui" , 8 );
+		gc .sp .PlayEffect_Gui( "gui" , CommDef.gEff.Cli1 );
 
 		//ゲーム開始
 		pm .Start_Game( mode , mode2 );
@@ -236,7 +236,7 @@ public class homeCtrl : MonoBehaviour
 	//ゲームメニューへ移動
 	private void OnGameBtn( int idx )
 	{
-		gc .sp .PlayEffect_Gui( "gui" , 7 );
+		gc .sp .PlayEffect_Gui( "gui" , CommDef.gEff.Puyo );
 
 		// Hides the mode list and shows the course buttons for the chosen mode.
 		hSub[ 1 ] .Disp( false );
@@ -246,7 +246,7 @@ public class homeCtrl : MonoBehaviour
 
 	private void OnRuleBtn( int idx )
 	{
-		gc .sp .PlayEffect_Gui( "gui" , 8 );
+		gc .sp .PlayEffect_Gui( "gui" , CommDef.gEff.Cli1 );
 
 		//ルール画面へ
 		pm .Start_Rule( idx );

@@ -23,7 +23,7 @@ public class homeSub : MonoBehaviour
 	{
 		// sprBtn 1 is the focused look and sprBtn 0 the normal look.
 		stBtn[ idx ] .GetComponent< Image>( ) .sprite = gc .guicm .sprBtn[ 1 ];
-		gc .sp .PlayEffect_Gui( "gui" , 6 );
+		gc .sp .PlayEffect_Gui( "gui" , CommDef.gEff.Cur );
 		//base kbn のゲームとルール
 		if ( baseKbn .Equals( 0 ) )
 		{

@@ -240,15 +240,15 @@ public class mdlAll : MonoBehaviour
         }
 
         int idx = 0;
-        // Values are indices into voiKeyList: 3 is aOK, 4 aNG, 5 rOK, 6 rNG.
-        rDef[idx].Srf[0] = 3;                         // ﾕｰｻﾞｰ正解時のｾﾘﾌ   陽気
-        rDef[idx].Srf[1] = 4;                         //　　　　　　間違い  いかり/ 悲しみ
+        // SrfKbn kinds are indices into voiKeyList: A_Good is aOK, A_Bad aNG, R_Good rOK, R_Bad rNG.
+        rDef[idx].Srf[0] = CommDef.SrfKbn.A_Good;     // ﾕｰｻﾞｰ正解時のｾﾘﾌ   陽気
+        rDef[idx].Srf[1] = CommDef.SrfKbn.A_Bad;      //　　　　　　間違い  いかり/ 悲しみ
         rDef[idx].Trig[0] = "trig_OK";
         rDef[idx].Trig[1] = "trig_NG";
 
         idx = 1;
-        rDef[idx].Srf[0] = 5;                         // 母音、子音、長音師匠 陽気
-        rDef[idx].Srf[1] = 6;                         //                      困惑
+        rDef[idx].Srf[0] = CommDef.SrfKbn.R_Good;     // 母音、子音、長音師匠 陽気
+        rDef[idx].Srf[1] = CommDef.SrfKbn.R_Bad;      //                      困惑
         rDef[idx].Trig[0] = "trig_ROK";
         rDef[idx].Trig[1] = "trig_RNG";
     }

@@ -29,7 +29,7 @@ public class menuCtrl : MonoBehaviour
 	public void BtnFunc( int mode )
 	{
 		// The click sound plays for every code, even one that matches no case.
-		gc .sp .PlayEffect_Gui( "gui" , 2 );
+		gc .sp .PlayEffect_Gui( "gui" , CommDef.gEff.Pa );
 		switch ( mode )
 		{
 			case 0 :

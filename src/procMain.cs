@@ -53,7 +53,7 @@ public class procMain
 	public void Kugiri(string para)
 	{
 		if (!mode_BadW) 
-			gc.sp.PlayEffect_Eff("hata",1);
+			gc.sp.PlayEffect_Eff("hata",CommDef.hataEff.Basa);
 		// Effects play in any state, but rule generation only runs on the rule page (state Rule).
 		if (gc.GetGameState()==(int)GameController.State.Rule)
 			rm.r3.GenProc(para);
@@ -62,7 +62,7 @@ public class procMain
 	public void OnTehataEnd(int mdlNo)
 	{
 		if (!mode_BadW) 
-			gc.sp.PlayEffect_Eff("hata",2);
+			gc.sp.PlayEffect_Eff("hata",CommDef.hataEff.Sa);
 		if (gc.GetGameState()==(int)GameController.State.Rule)
 			DOVirtual.DelayedCall(0.5f,()=>
 			{
