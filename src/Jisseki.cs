@@ -29,17 +29,17 @@ public class Jisseki : MonoBehaviour
         iro[0] = gc.uty.ChangeRgbToColor(iroCd_Btn1, 255);
         iro[1] = gc.uty.ChangeRgbToColor(iroCd_Btn2, 255);
 
-        for (int ii = 0; ii < 6; ii++)
+        for (int ii = 0; ii < CommDef.jskNum.Pg1; ii++)
         {
             jsks1[ii].Init(gc);
         }
 
-        for (int ii = 0; ii < 4; ii++)
+        for (int ii = 0; ii < CommDef.jskNum.Pg2; ii++)
         {
             jsks2[ii].Init(gc);
         }
 
-        for (int ii = 0; ii < 4; ii++)
+        for (int ii = 0; ii < CommDef.jskNum.Pg3; ii++)
         {
             jsks3[ii].Init(gc);
         }

@@ -19,7 +19,7 @@ public class ParamCtrl : MonoBehaviour
     /// Fixed size of 100: a face mesh with more than 100 blend shapes throws in GetBlendShapeList.
     /// </summary>
     private string[] bsFace = new string[100];
-    private MdlParaDef.FaceList.faceDat[] fDat = new MdlParaDef.FaceList.faceDat[30];
+    private MdlParaDef.FaceList.faceDat[] fDat = new MdlParaDef.FaceList.faceDat[(int)MdlParaDef.FaceList.fEnum.MAX_NUM];
 
     private int idx_MthA;
     private int idx_MthI;
@@ -90,7 +90,7 @@ public class ParamCtrl : MonoBehaviour
     /// </summary>
     public void GetBlendShapeIndex(string[] bsList)
     {
-        for (int i = 0; i < 30; i++)
+        for (int i = 0; i < (int)MdlParaDef.FaceList.fEnum.MAX_NUM; i++)
         {
             fDat[i] = new MdlParaDef.FaceList.faceDat();
             // A face name not present on the mesh gives Idx -1.

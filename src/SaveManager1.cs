@@ -11,8 +11,8 @@ public class SaveManager1
 	public class SaveData
 	{
 		//設定したいデータ
-		public bool[] mute = new bool[ 4 ];			//音量OFF
-		public int[] vol = new int[ 4 ];			//音量
+		public bool[] mute = new bool[ SaveCtrlDef.VDEF.DNUM ];			//音量OFF
+		public int[] vol = new int[ SaveCtrlDef.VDEF.DNUM ];			//音量
 	}
 
 	public SaveData svData;	//取得用
@@ -39,7 +39,7 @@ public class SaveManager1
 		}
 		else  //初期値とか仕込んで置く
 		{
-			for ( int i = 0 ; i < 4 ; i++ )
+			for ( int i = 0 ; i < SaveCtrlDef.VDEF.DNUM ; i++ )
 			{
 				svData.mute[ i ] = false;
 			}
@@ -56,7 +56,7 @@ public class SaveManager1
 	{
 		SaveCtrlDef.VOL_DAT vd = new SaveCtrlDef.VOL_DAT( );
 		//音量
-		for ( int i = 0 ; i < 4 ; i++ )
+		for ( int i = 0 ; i < SaveCtrlDef.VDEF.DNUM ; i++ )
 		{
 			// Copies each value one by one, so the caller's VOL_DAT does not share arrays with the
 			// save data.
@@ -69,7 +69,7 @@ public class SaveManager1
 	public void Set_VolDat( SaveCtrlDef.VOL_DAT vd )
 	{
 		//音量
-		for ( int i = 0 ; i < 4 ; i++ )
+		for ( int i = 0 ; i < SaveCtrlDef.VDEF.DNUM ; i++ )
 		{
 			svData.mute[ i ] = vd.mute[ i ];
 			svData.vol[ i ] = vd.vol[ i ];

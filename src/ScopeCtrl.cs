@@ -468,37 +468,37 @@ public class ScopeCtrl : MonoBehaviour
         int idx = 0;
         // Y ranges around 261: small moves span ±90, big moves span 90 to 450 from it, e.g. big
         // plus is 351..711, which becomes 3.51..7.11 after the /100.
-        wRange_Y[idx].Min = POSDEF_CAM_Y - 90;
+        wRange_Y[idx].Min = POSDEF_CAM_Y - SBNMIN_CAM_Y;
         wRange_Y[idx].Max = POSDEF_CAM_Y;
 
         idx = 1;
         wRange_Y[idx].Min = POSDEF_CAM_Y;
-        wRange_Y[idx].Max = POSDEF_CAM_Y + 90;
+        wRange_Y[idx].Max = POSDEF_CAM_Y + SBNMIN_CAM_Y;
 
         idx = 2;
-        wRange_Y[idx].Min = POSDEF_CAM_Y - 450;
-        wRange_Y[idx].Max = POSDEF_CAM_Y - 90;
+        wRange_Y[idx].Min = POSDEF_CAM_Y - SBNMAX_CAM_Y;
+        wRange_Y[idx].Max = POSDEF_CAM_Y - SBNMIN_CAM_Y;
 
         idx = 3;
-        wRange_Y[idx].Min = POSDEF_CAM_Y + 90;
-        wRange_Y[idx].Max = POSDEF_CAM_Y + 450;
+        wRange_Y[idx].Min = POSDEF_CAM_Y + SBNMIN_CAM_Y;
+        wRange_Y[idx].Max = POSDEF_CAM_Y + SBNMAX_CAM_Y;
 
         //--X
         idx = 0;
-        wRange_X[idx].Min = POSDEF_CAM_X - 100;
+        wRange_X[idx].Min = POSDEF_CAM_X - SBNMIN_CAM_X;
         wRange_X[idx].Max = POSDEF_CAM_X;
 
         idx = 1;
         wRange_X[idx].Min = POSDEF_CAM_X;
-        wRange_X[idx].Max = POSDEF_CAM_X + 100;
+        wRange_X[idx].Max = POSDEF_CAM_X + SBNMIN_CAM_X;
 
         idx = 2;
-        wRange_X[idx].Min = POSDEF_CAM_X - 600;
-        wRange_X[idx].Max = POSDEF_CAM_X - 100;
+        wRange_X[idx].Min = POSDEF_CAM_X - SBNMAX_CAM_X;
+        wRange_X[idx].Max = POSDEF_CAM_X - SBNMIN_CAM_X;
 
         idx = 3;
-        wRange_X[idx].Min = POSDEF_CAM_X + 100;
-        wRange_X[idx].Max = POSDEF_CAM_X + 600;
+        wRange_X[idx].Min = POSDEF_CAM_X + SBNMIN_CAM_X;
+        wRange_X[idx].Max = POSDEF_CAM_X + SBNMAX_CAM_X;
 
         //--Z
         idx = 0;

@@ -168,7 +168,7 @@ public class VolSetting : MonoBehaviour
     {
         gc.sp.PlayEffect_Gui("gui", CommDef.gEff.Pa2);
 
-        for(int ii = 0; ii < 4; ii++)
+        for(int ii = 0; ii < SaveCtrlDef.VDEF.DNUM; ii++)
         {
             volDat.mute[ii] = false;
             volDat.vol[ii] = vDef[ii];
@@ -181,7 +181,7 @@ public class VolSetting : MonoBehaviour
 
     void DataSet()
     {
-        for (int ii = 0; ii < 4; ii++)
+        for (int ii = 0; ii < SaveCtrlDef.VDEF.DNUM; ii++)
         {
             Chg_MuteIcon(ii);
             Chg_SldVal(ii, volDat.vol[ii]);
@@ -191,7 +191,7 @@ public class VolSetting : MonoBehaviour
 
     public void VolumeSetAll()
     {
-        for (int ii = 0; ii < 4; ii++)
+        for (int ii = 0; ii < SaveCtrlDef.VDEF.DNUM; ii++)
         {
             VolumeSet(ii);
         }

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class WordRead
 {
-    private CommDef.WordDat[] wDat = new CommDef.WordDat[10 * WORD_NUM];
+    private CommDef.WordDat[] wDat = new CommDef.WordDat[FILE_NUM * WORD_NUM];
     private const string F_NAME = "tango\\tango";
     private const int FILE_NUM = 10;
     private const int WORD_NUM = 100;
