@@ -61,11 +61,11 @@ public class ParamCtrl : MonoBehaviour
         // Animator, so these writes win for the frame.
         if (!mth.IsLipSync()) return;
 
-        smrFace.SetBlendShapeWeight(idx_MthA, mth.GetMotionValue(0));
-        smrFace.SetBlendShapeWeight(idx_MthI, mth.GetMotionValue(1));
-        smrFace.SetBlendShapeWeight(idx_MthU, mth.GetMotionValue(2));
-        smrFace.SetBlendShapeWeight(idx_MthE, mth.GetMotionValue(3));
-        smrFace.SetBlendShapeWeight(idx_MthO, mth.GetMotionValue(4));
+        smrFace.SetBlendShapeWeight(idx_MthA, mth.GetMotionValue(MouthDef.Boon.A));
+        smrFace.SetBlendShapeWeight(idx_MthI, mth.GetMotionValue(MouthDef.Boon.I));
+        smrFace.SetBlendShapeWeight(idx_MthU, mth.GetMotionValue(MouthDef.Boon.U));
+        smrFace.SetBlendShapeWeight(idx_MthE, mth.GetMotionValue(MouthDef.Boon.E));
+        smrFace.SetBlendShapeWeight(idx_MthO, mth.GetMotionValue(MouthDef.Boon.O));
     }
 
 

@@ -45,16 +45,16 @@ public class homeCtrl : MonoBehaviour
 		rectTitle = gc .uty .Get_Object( "baseTitle" , goB ) .GetComponent< RectTransform>( );
 
 		//Group
-		hSub[ 0 ] = gc .uty .Get_Object( "bbTop" , goB ) .GetComponent< homeSub>( );
+		hSub[ hs.Top ] = gc .uty .Get_Object( "bbTop" , goB ) .GetComponent< homeSub>( );
 		// The order must match hs, because RetBtnProc and BtnProc index hSub by kbn.
-		hSub[ 1 ] = gc .uty .Get_Object( "bbGame" , goB ) .GetComponent< homeSub>( );
-		hSub[ 2 ] = gc .uty .Get_Object( "bbRule" , goB ) .GetComponent< homeSub>( );
-		hSub[ 3 ] = gc .uty .Get_Object( "bbGameSub" , goB ) .GetComponent<	homeSub>( );
+		hSub[ hs.Game ] = gc .uty .Get_Object( "bbGame" , goB ) .GetComponent< homeSub>( );
+		hSub[ hs.Rule ] = gc .uty .Get_Object( "bbRule" , goB ) .GetComponent< homeSub>( );
+		hSub[ hs.GSub ] = gc .uty .Get_Object( "bbGameSub" , goB ) .GetComponent<	homeSub>( );
 
-		hSub[ 0 ] .Init( gc );
-		hSub[ 1 ] .Init( gc );
-		hSub[ 2 ] .Init( gc );
-		hSub[ 3 ] .Init( gc );
+		hSub[ hs.Top ] .Init( gc );
+		hSub[ hs.Game ] .Init( gc );
+		hSub[ hs.Rule ] .Init( gc );
+		hSub[ hs.GSub ] .Init( gc );
 
 		// The same object as hSub 3 carries both homeSub and homeSubG.
 		hSubG = gc .uty .Get_Object( "bbGameSub" , goB ) .GetComponent< homeSubG>( );
@@ -82,7 +82,7 @@ public class homeCtrl : MonoBehaviour
 			Disp_Title( 0 , false );
 			for ( int i = 0 ; i < hSub .Length ; i++ )
 			{
-				hSub[ i ] .Disp( ( i .Equals( 0 ) )? true : false );
+				hSub[ i ] .Disp( ( i .Equals( hs.Top ) )? true : false );
 			}
 		}
 		Def_Button( );
@@ -128,7 +128,7 @@ public class homeCtrl : MonoBehaviour
 	{
 		switch ( kbn )
 		{
-			case 0 :
+			case hs.Top :
 			// Any unknown kbn is handled like the top screen.
 			default :
 			{
@@ -136,7 +136,7 @@ public class homeCtrl : MonoBehaviour
 				OnTopBtn( idx );
 			}
 			break;
-			case 1 :
+			case hs.Game :
 			{
 				//ゲームは入った事をキープしながら。SubMenuもmodeを引き継いでます
 				gMode = idx;
@@ -145,13 +145,13 @@ public class homeCtrl : MonoBehaviour
 				OnGameBtn( gMode );
 			}
 			break;
-			case 3 :
+			case hs.GSub :
 			{
 				//サブメニュー
 				OnGSubMenuBtn( gMode , idx );
 			}
 			break;
-			case 2 :
+			case hs.Rule :
 			{
 				//ルール
 				OnRuleBtn( idx );
@@ -170,7 +170,7 @@ public class homeCtrl : MonoBehaviour
 		gc .sp .PlayEffect_Gui( "gui" , CommDef.gEff.Puyo );
 
 		btmIdx = idx;
-		int dispTgt = ( ( idx .Equals( 1 ) )? 1 : 2 );	//1 is Game , 2 is Rule
+		int dispTgt = ( ( idx .Equals( 1 ) )? hs.Game : hs.Rule );	//1 is Game , 2 is Rule
 
 		//カテゴリーを上にうめる
 		Sequence s = DOTween .Sequence( );
@@ -179,7 +179,7 @@ public class homeCtrl : MonoBehaviour
 		s .AppendCallback( ( ) =>
 		{
 			Disp_Title( 1 , true );
-			hSub[ 0 ] .Disp( false );
+			hSub[ hs.Top ] .Disp( false );
 		} );
 
 		//UI移動分待つ
@@ -198,7 +198,7 @@ public class homeCtrl : MonoBehaviour
 		gc .sp .PlayEffect_Gui( "gui" , CommDef.gEff.Pich );
 		// Game and Rule go back to the top screen with the title moved back down; GameSub goes
 		// back to Game with no title movement.
-		if ( ( kbn .Equals( 1 ) ) || ( kbn .Equals( 2 ) ) )	//ゲーム or ルール
+		if ( ( kbn .Equals( hs.Game ) ) || ( kbn .Equals( hs.Rule ) ) )	//ゲーム or ルール
 		{
 			//戻るはカテゴリーを下におろす
 			Sequence s = DOTween .Sequence( );
@@ -213,14 +213,14 @@ public class homeCtrl : MonoBehaviour
 			s .AppendCallback( ( ) =>
 			{
 				Def_Button( );
-				hSub[ 0 ] .Disp( true );	//トップのみ表示
+				hSub[ hs.Top ] .Disp( true );	//トップのみ表示
 			} );
 		}
-		else if ( kbn .Equals( 3 ) )				//ゲームサブ
+		else if ( kbn .Equals( hs.GSub ) )				//ゲームサブ
 		{
 			Def_Button( );
 			hSub[ kbn ] .Disp( false );
-			hSub[ 1 ] .Disp( true );
+			hSub[ hs.Game ] .Disp( true );
 		}
 	}
 
@@ -239,8 +239,8 @@ public class homeCtrl : MonoBehaviour
 		gc .sp .PlayEffect_Gui( "gui" , CommDef.gEff.Puyo );
 
 		// Hides the mode list and shows the course buttons for the chosen mode.
-		hSub[ 1 ] .Disp( false );
-		hSub[ 3 ] .Disp( true );
+		hSub[ hs.Game ] .Disp( false );
+		hSub[ hs.GSub ] .Disp( true );
 		hSubG .BtnDispCtrl( idx );
 	}
 

@@ -77,7 +77,7 @@ public class mthCtrl : MonoBehaviour
 
         for (int i = 0; i < iSrf.Length; i++)
         {
-            if (iSrf[i].Equals(0))
+            if (iSrf[i].Equals(MouthDef.Boon.A))
             {
                 // 動かすのはX軸
                 seq.AppendCallback(() => { mth1.transform.DOMoveX(MAX_VAL, tmp_MD); });
@@ -85,7 +85,7 @@ public class mthCtrl : MonoBehaviour
                 seq.AppendCallback(() => { mth1.transform.DOMoveX(0.0f, tmp_MD); });
                 seq.AppendInterval(tmp_MD);
             }
-            else if (iSrf[i].Equals(1))
+            else if (iSrf[i].Equals(MouthDef.Boon.I))
             {
                 // 動かすのはY軸
                 seq.AppendCallback(() => { mth1.transform.DOMoveY(MAX_VAL, tmp_MD); });
@@ -93,7 +93,7 @@ public class mthCtrl : MonoBehaviour
                 seq.AppendCallback(() => { mth1.transform.DOMoveY(0.0f, tmp_MD); });
                 seq.AppendInterval(tmp_MD);
             }
-            else if (iSrf[i].Equals(2))
+            else if (iSrf[i].Equals(MouthDef.Boon.U))
             {
                 // 動かすのはZ軸
                 seq.AppendCallback(() => { mth1.transform.DOMoveZ(MAX_VAL, tmp_MD); });
@@ -101,7 +101,7 @@ public class mthCtrl : MonoBehaviour
                 seq.AppendCallback(() => { mth1.transform.DOMoveZ(0.0f, tmp_MD); });
                 seq.AppendInterval(tmp_MD);
             }
-            else if (iSrf[i].Equals(3))
+            else if (iSrf[i].Equals(MouthDef.Boon.E))
             {
                 // 動かすのはscaleX軸
                 seq.AppendCallback(() => { mth2.transform.DOMoveX(MAX_VAL, tmp_MD); });
@@ -109,7 +109,7 @@ public class mthCtrl : MonoBehaviour
                 seq.AppendCallback(() => { mth2.transform.DOMoveX(0.0f, tmp_MD); });
                 seq.AppendInterval(tmp_MD);
             }
-            else if (iSrf[i].Equals(4))
+            else if (iSrf[i].Equals(MouthDef.Boon.O))
             {
                 // 動かすのはscaleY軸
                 seq.AppendCallback(() => { mth2.transform.DOMoveY(MAX_VAL, tmp_MD); });
@@ -117,7 +117,7 @@ public class mthCtrl : MonoBehaviour
                 seq.AppendCallback(() => { mth2.transform.DOMoveY(0.0f, tmp_MD); });
                 seq.AppendInterval(tmp_MD);
             }
-            else if (iSrf[i].Equals(5))
+            else if (iSrf[i].Equals(MouthDef.Boon.No))
             {
                 // 動かさない
                 seq.AppendInterval(mojiDelay);
@@ -141,13 +141,13 @@ public class mthCtrl : MonoBehaviour
         // 0・・X   1・・Y   2・・Z   3・・SX  4・・SY
         switch (tgt)
         {
-            case 0:
+            case MouthDef.Boon.A:
                 return mth1.transform.position.x;
-            case 1:
+            case MouthDef.Boon.I:
                 return mth1.transform.position.y;
-            case 2:
+            case MouthDef.Boon.U:
                 return mth1.transform.position.z;
-            case 3:
+            case MouthDef.Boon.E:
                 return mth2.transform.position.x;
             default:
                 return mth2.transform.position.y;
