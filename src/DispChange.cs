@@ -26,12 +26,12 @@ public class DispChange : MonoBehaviour
 		int g = gc.GetGameState( );
 		// Game states 0 to 3 each select one of the four base panels; -1, 4 and any other value
 		// give -1, so every panel is hidden.
-		int idx = (	( g .Equals( -1 ) )	? -1 : 
-					( g .Equals( 0 ) )	? 0 : 
-					( g .Equals( 1 ) )	? 1 : 
-					( g .Equals( 2 ) )	? 2 : 
-					( g .Equals( 3 ) )	? 3 : 
-					( g .Equals( 4 ) ) 	? -1 : -1 );
+		int idx = (	( g .Equals( CommDef.Gstat.None ) )	? CommDef.uib.None : 
+					( g .Equals( CommDef.Gstat.Home ) )	? CommDef.uib.Home : 
+					( g .Equals( CommDef.Gstat.Play ) )	? CommDef.uib.Play : 
+					( g .Equals( CommDef.Gstat.Rule ) )	? CommDef.uib.Rule : 
+					( g .Equals( CommDef.Gstat.Jsk ) )	? CommDef.uib.Jsk : 
+					( g .Equals( CommDef.Gstat.Pause ) ) ? CommDef.uib.None : CommDef.uib.None );
 		// Exactly one panel in BaseObj 0 to 3 ends up active, the one whose index matches idx.
 		for ( int i = 0 ; i < 4 ; i++ )
 		{
@@ -41,7 +41,7 @@ public class DispChange : MonoBehaviour
 		//カナ一覧
 		sf = gc.main.kp.Is_KanaListDisp( );
 		// The kana list panel, BaseObj 4, follows its own flag and ignores the game state.
-		gc.guicm.BaseObj[ 4 ].SetActive( sf );
+		gc.guicm.BaseObj[ CommDef.uib.Kana ].SetActive( sf );
 		//Bgm
 		Chg_Bgm( );
 		//Back Image
@@ -57,22 +57,22 @@ public class DispChange : MonoBehaviour
 		{
 			// An empty name means no change, so the current BGM keeps playing for state -1 and the
 			// pause state 4.
-			case -1 : fname = ""; break;
-			case 0 : fname = "00_home"; break;
-			case 1 : 
+			case CommDef.Gstat.None : fname = ""; break;
+			case CommDef.Gstat.Home : fname = "00_home"; break;
+			case CommDef.Gstat.Play : 
 				g = gc.GetGameMode( );
 				// Modes 0 to 5 map to tracks 01 to 06; an unknown mode falls back to the mode-1
 				// track.
-				fname = ( ( g.Equals( 0 ) )? "01_mode1" :		//まぜカナ
-							( g.Equals( 1 ) )? "02_mode2" :		//たいぴんぐカナ
-							( g.Equals( 2 ) )? "03_mode3" :		//ぜんぶレンシュー
-							( g.Equals( 3 ) )? "04_mode4" :		//回転カナ
-							( g.Equals( 4 ) )? "05_mode5" :		//もーどう
-							( g.Equals( 5 ) )? "06_mode6" :		//大荒れの海
+				fname = ( ( g.Equals( CommDef.Gm.Moji ) )? "01_mode1" :		//まぜカナ
+							( g.Equals( CommDef.Gm.Word ) )? "02_mode2" :		//たいぴんぐカナ
+							( g.Equals( CommDef.Gm.HSpd ) )? "03_mode3" :		//ぜんぶレンシュー
+							( g.Equals( CommDef.Gm.Roll ) )? "04_mode4" :		//回転カナ
+							( g.Equals( CommDef.Gm.Multi ) )? "05_mode5" :		//もーどう
+							( g.Equals( CommDef.Gm.BadW ) )? "06_mode6" :		//大荒れの海
 						"01_mode1" ) ; break;
-			case 2 : fname = "01_mode1"; break;
-			case 3 : fname = "01_mode1"; break;
-			case 4 : fname = ""; break;
+			case CommDef.Gstat.Rule : fname = "01_mode1"; break;
+			case CommDef.Gstat.Jsk : fname = "01_mode1"; break;
+			case CommDef.Gstat.Pause : fname = ""; break;
 			default : fname = "00_home"; break;
 		}
 		k = fname.Length;
@@ -92,7 +92,7 @@ public class DispChange : MonoBehaviour
 		int k = gc.GetGameState( );
 
 		//ポーズ以外
-		if ( k.Equals( 4 ) )
+		if ( k.Equals( CommDef.Gstat.Pause ) )
 		{
 			return;
 		}
@@ -107,10 +107,10 @@ public class DispChange : MonoBehaviour
 		imgBk[ 2 ] .gameObject .SetActive( false );
 
 		//ゲーム以外 ( -1 は非表示 )
-		if ( !k.Equals( 1 ) )
+		if ( !k.Equals( CommDef.Gstat.Play ) )
 		{
 			// State -1 shows no background at all.
-			if ( k.Equals( -1 ) )
+			if ( k.Equals( CommDef.Gstat.None ) )
 			{
 				return ;
 			}
@@ -124,20 +124,20 @@ public class DispChange : MonoBehaviour
 		switch ( md )
 		{
 			//まぜカナ
-			case 0 :
+			case CommDef.Gm.Moji :
 			//たいぴんぐカナ
-			case 1 :
+			case CommDef.Gm.Word :
 			//ぜんぶレンシュー
-			case 2 :
+			case CommDef.Gm.HSpd :
 			// Modes 0 to 2 and any unknown mode share this branch and differ only in the sprite on
 			// imgBk 0.
 			default :
 			{
-				if ( md.Equals( 1 ) )
+				if ( md.Equals( CommDef.Gm.Word ) )
 				{
 					imgBk[ 0 ] .sprite = sprBk[ Img.Black ];
 				}
-				else if ( md.Equals( 2 ) )
+				else if ( md.Equals( CommDef.Gm.HSpd ) )
 				{
 					imgBk[ 0 ] .sprite = sprBk[ Img.Star ];
 				}
@@ -149,14 +149,14 @@ public class DispChange : MonoBehaviour
 			} break;
 
 			//回転カナ
-			case 3 :
+			case CommDef.Gm.Roll :
 			{
 				// Mode 3 uses imgBk 2 as it is and never changes its sprite.
 				imgBk[ 2 ] .gameObject .SetActive( true );
 			} break;
 
 			//もーどう
-			case 4 :
+			case CommDef.Gm.Multi :
 			{
 				imgBk[ 0 ] .sprite = sprBk[ Img.Nml ];
 				imgBk[ 0 ] .gameObject .SetActive( true );
@@ -167,7 +167,7 @@ public class DispChange : MonoBehaviour
 			} break;
 
 			//大荒れの海
-			case 5 :
+			case CommDef.Gm.BadW :
 			{
 				// Mode 5 uses imgBk 1 with its current sprite and adds the sea canvas.
 				imgBk[ 1 ] .gameObject .SetActive( true );

@@ -9,7 +9,7 @@ using DG.Tweening;
 public class GameController : MonoBehaviour
 {
     /// <summary>
-    /// Game states; the values are CommDef.Gstat's, which DispChange and menuCtrl read as plain numbers.
+    /// Game states; the values are CommDef.Gstat's, which DispChange and menuCtrl compare with.
     /// </summary>
     public enum State
     {

@@ -39,7 +39,7 @@ public class homeCtrl : MonoBehaviour
 		gc = GC;
 		pm = gc .main;
 
-		GameObject goB = gc .guicm .BaseObj[ 0 ];
+		GameObject goB = gc .guicm .BaseObj[ CommDef.uib.Home ];
 
 		//Title
 		rectTitle = gc .uty .Get_Object( "baseTitle" , goB ) .GetComponent< RectTransform>( );

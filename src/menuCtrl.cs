@@ -98,20 +98,20 @@ public class menuCtrl : MonoBehaviour
 		int gState = gc.GetGameStateMae( );
 
 		//最初から
-		flg = ( gState.Equals( 0 ) ) ? false : true;
+		flg = ( gState.Equals( CommDef.Gstat.Home ) ) ? false : true;
 		// "Restart" is hidden on the home screen (state 0).
 		gui .btns[ 0 ] .SetActive( flg );
 
 		//結果
-		flg = ( gState.Equals( 1 ) ) ? true : false;
+		flg = ( gState.Equals( CommDef.Gstat.Play ) ) ? true : false;
 		gui .btns[ 1 ] .SetActive( flg );
 
 		//音量
-		flg = ( gState.Equals( 1 ) && gc .ChkGameEnd( ) ) ? false : true;
+		flg = ( gState.Equals( CommDef.Gstat.Play ) && gc .ChkGameEnd( ) ) ? false : true;
 		gui .btns[ 2 ] .SetActive( flg );
 
 		//ゲーム終了
-		flg = ( gState.Equals( 1 ) && gc .ChkGameEnd( ) ) ? false : true;
+		flg = ( gState.Equals( CommDef.Gstat.Play ) && gc .ChkGameEnd( ) ) ? false : true;
 		gui .btns[ 3 ] .SetActive( flg );
 	}
 
