@@ -67,7 +67,7 @@ public class BadWeather : MonoBehaviour
         Rain_Stop();
         Chg_AsaYoru(false);
 
-        gc.sp.Snd.FadeOut(0, 5.0f);
+        gc.sp.Snd.FadeOut(CommDef.AKbn.BGM, 5.0f);
     }
 
 

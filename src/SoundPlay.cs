@@ -96,15 +96,15 @@ public class SoundPlay
 		tw = new procTween( );
 
 		//サウンドのみ登録
-		acStorage( 2 , Max_E , fList_E , eList );
-		acStorage( 3 , Max_V , fList_V , vList );
-		acStorage( 1 , Max_G , fList_G , gList );
+		acStorage( CommDef.AKbn.EFF , Max_E , fList_E , eList );
+		acStorage( CommDef.AKbn.VOI1 , Max_V , fList_V , vList );
+		acStorage( CommDef.AKbn.GUI , Max_G , fList_G , gList );
 
 		//それぞれの音量
-		Snd .defVolume( 0 , 0.2f );	//bgm
-		Snd .defVolume( 1 , 0.6f );	//gui
-		Snd .defVolume( 2 , 0.6f );	//effect
-		Snd .defVolume( 3 , 0.6f ); //voice
+		Snd .defVolume( CommDef.AKbn.BGM , 0.2f );	//bgm
+		Snd .defVolume( CommDef.AKbn.GUI , 0.6f );	//gui
+		Snd .defVolume( CommDef.AKbn.EFF , 0.6f );	//effect
+		Snd .defVolume( CommDef.AKbn.VOI1 , 0.6f ); //voice
 
 	}
 
@@ -155,7 +155,7 @@ public class SoundPlay
 		// file _07.
 		int tVal = ( ( tgt.Equals( 0 ) ) ? UnityEngine .Random .Range( 0 , fList_E[ eVal ] .fileCnt ) : 
 					tgt - 1 );
-		Snd .PlayEffect( 2 , eList[ eVal ] .adName [ tVal ] );
+		Snd .PlayEffect( CommDef.AKbn.EFF , eList[ eVal ] .adName [ tVal ] );
 	}
 
 	//voice再生
@@ -164,7 +164,7 @@ public class SoundPlay
 		int vVal = dicV[ strV ];
 		int tVal = ( ( tgt.Equals( 0 ) ) ? UnityEngine .Random .Range( 0 , fList_V[ vVal ] .fileCnt ) : 
 					tgt - 1 );
-		Snd .PlayEffect( 3 , vList[ vVal ] .adName [ tVal ] );
+		Snd .PlayEffect( CommDef.AKbn.VOI1 , vList[ vVal ] .adName [ tVal ] );
 	}
 	public int Ret_VoiceNum( string strV )
 	{
@@ -176,12 +176,12 @@ public class SoundPlay
 		int gVal = dicG[ strG ];
 		int tVal = ( ( tgt.Equals( 0 ) ) ? UnityEngine .Random .Range( 0 , fList_G[ gVal ] .fileCnt ) : 
 					tgt - 1 );
-		Snd .PlayEffect( 1 , gList[ gVal ] .adName [ tVal ] );
+		Snd .PlayEffect( CommDef.AKbn.GUI , gList[ gVal ] .adName [ tVal ] );
 	}
 
 	public void CyclePlay_Start( ref Tween twn , int adsKbn , string eKbn , float delay )
 	{
-		if ( adsKbn.Equals( 2 ) )
+		if ( adsKbn.Equals( CommDef.AKbn.EFF ) )
 		{
 			// Repeats after each delay forever and ignores timeScale, so it keeps running while
 			// the game is paused.

@@ -78,11 +78,11 @@ public class VolSetting : MonoBehaviour
     /// </summary>
     void VolumeSet(int idx)
     {
-        // Maps the panel order to sound channels, swapping 1 and 2; indices 3 and above go to
-        // channel 3.
-        int sound = idx.Equals(0) ? 0 :
-                    idx.Equals(1) ? 2 :
-                    idx.Equals(2) ? 1 : 3;
+        // Maps the panel order (VDEF) to sound channels (AKbn), which swap EFF and GUI; indices 3
+        // and above go to the voice channel.
+        int sound = idx.Equals(SaveCtrlDef.VDEF.BGM) ? CommDef.AKbn.BGM :
+                    idx.Equals(SaveCtrlDef.VDEF.EFF) ? CommDef.AKbn.EFF :
+                    idx.Equals(SaveCtrlDef.VDEF.GUI) ? CommDef.AKbn.GUI : CommDef.AKbn.VOI1;
 
         //val * 0.1fとした値（標準の値に、掛ける）
         float volVal = volDat.mute[idx] ? 0 : volDat.vol[idx] * 0.1f;

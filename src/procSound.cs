@@ -13,7 +13,7 @@ public class procSound : MonoBehaviour
 	/// <summary>
 	/// Indices 0 to 3 are used everywhere in this program as bgm, gui, effect and voice.
 	/// </summary>
-	[ SerializeField ] public AudioSource[ ] Ads = new AudioSource[ 4 ];			//0 bgm , 1 gui , 2 effect , 3 voice
+	[ SerializeField ] public AudioSource[ ] Ads = new AudioSource[ CommDef.AKbn.SIZE ];			//0 bgm , 1 gui , 2 effect , 3 voice
 	string[] fld = new string[ ]
 	{
 		SNDFLD_BASE + "bgm/" , 
@@ -26,10 +26,10 @@ public class procSound : MonoBehaviour
 	string playingBgm;	//現在再生中のbgm
 
 	//defaultのvolumeを保存
-	float[ ] defVol = new float[ 4 ];
+	float[ ] defVol = new float[ CommDef.AKbn.SIZE ];
 
 	//トゥイーンストレージ
-	Tweener[ ] twnFade = new Tweener[ 4 ];
+	Tweener[ ] twnFade = new Tweener[ CommDef.AKbn.SIZE ];
 
 	//Init
 	public void InitData( )
@@ -37,11 +37,11 @@ public class procSound : MonoBehaviour
 		playingBgm = "";
 
 		//bgmを流し続ける
-		Ads[ 0 ].loop = true;
+		Ads[ CommDef.AKbn.BGM ].loop = true;
 		// Only the BGM source loops; the others play one-shot clips.
-		Ads[ 1 ].loop = false;
-		Ads[ 2 ].loop = false;
-		Ads[ 3 ].loop = false;
+		Ads[ CommDef.AKbn.GUI ].loop = false;
+		Ads[ CommDef.AKbn.EFF ].loop = false;
+		Ads[ CommDef.AKbn.VOI1 ].loop = false;
 	}
 	
 	//デフォルトの音量を取得
@@ -102,7 +102,7 @@ public class procSound : MonoBehaviour
 		//サウンド停止
 		Ads[ kbn ].Stop( );
 
-		if ( kbn.Equals( 0 ) )
+		if ( kbn.Equals( CommDef.AKbn.BGM ) )
 		{
 			// Clearing the name lets the same track be started again later.
 			playingBgm = "";
@@ -112,10 +112,10 @@ public class procSound : MonoBehaviour
 	//すべてのサウンドを止める。
 	public void StopAllSound( )
 	{
-		for ( int i = 0 ; i < 4 ; i++ )
+		for ( int i = 0 ; i < CommDef.AKbn.SIZE ; i++ )
 		{
 			// GUI sounds keep playing, so a click made during a stop can still be heard.
-			if ( i.Equals( 1 ) == true )	//guiだけ止めない
+			if ( i.Equals( CommDef.AKbn.GUI ) == true )	//guiだけ止めない
 			{
 				continue;	
 			}
@@ -154,15 +154,15 @@ public class procSound : MonoBehaviour
 		}
 
 		//停止中のBgm再生
-		StopSound( 0 );
+		StopSound( CommDef.AKbn.BGM );
 
 		//Play
-		Ads[ 0 ].clip = GetAudioClip( 0 , fname );
-		Ads[ 0 ].Play( );
+		Ads[ CommDef.AKbn.BGM ].clip = GetAudioClip( CommDef.AKbn.BGM , fname );
+		Ads[ CommDef.AKbn.BGM ].Play( );
 
 		//音量を上げる
-		Ads[ 0 ].volume = 0;
-		Fading( 0 , defVol[ 0 ] , FadeDelay );
+		Ads[ CommDef.AKbn.BGM ].volume = 0;
+		Fading( CommDef.AKbn.BGM , defVol[ CommDef.AKbn.BGM ] , FadeDelay );
 		
 		playingBgm = fname;
 	}
