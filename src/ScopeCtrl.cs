@@ -207,8 +207,8 @@ public class ScopeCtrl : MonoBehaviour
         if (Vector2.Distance(tgtPos, centerPos) > LIM_DIS)
         {
             diff *= 0.05f;
-            Vector3 tgtpos = tranScMv.position;
-            Vector3 put_pos = new Vector3(tgtpos.x + diff.x, tgtpos.y + diff.y, tgtpos.z);
+            Vector3 scMvPos = tranScMv.position;
+            Vector3 put_pos = new Vector3(scMvPos.x + diff.x, scMvPos.y + diff.y, scMvPos.z);
 
             // A step that would leave the allowed box is dropped, and maePos is left unchanged so
             // the next step is measured from the last accepted point.

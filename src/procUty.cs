@@ -11,7 +11,7 @@ public class procUty
     ///////////////////////////////////
     /////
     /////ﾚｸﾄ内に収まるかのﾁｪｯｸ    NoHitFlgは位置のﾁｪｯｸのみ実行
-    public bool PosLmtcheck(Vector3 Pos, int PixWitdh, int PixHight) 
+    public bool PosLmtcheck(Vector3 Pos, int PixWidth, int PixHeight) 
     {
         Vector3 ObjPixPos;
         
@@ -19,11 +19,11 @@ public class procUty
         // Screen coordinates are in pixels with the origin at the bottom left. It returns true
         // when the point falls outside the given size.
         ObjPixPos = Camera.main.WorldToScreenPoint(Pos);
-        if (ObjPixPos.x > PixWitdh)
+        if (ObjPixPos.x > PixWidth)
             return true;
         if (ObjPixPos.x < 0)
             return true;
-        if (ObjPixPos.y > PixHight)
+        if (ObjPixPos.y > PixHeight)
             return true;
         if (ObjPixPos.y < 0)
             return true;
@@ -31,7 +31,7 @@ public class procUty
         return false;
     }
 
-    public Vector3 PosRndSetCheck(float Pdistance, int ChkRng, int PixWitdh, int PixHight)
+    public Vector3 PosRndSetCheck(float Pdistance, int ChkRng, int PixWidth, int PixHeight)
     {
         bool ChkFlg;
         int i;
@@ -47,7 +47,7 @@ public class procUty
         while(true)
         {
             PushPos = PosCirRndSet(Pdistance, BasePos);
-            ChkFlg = !PosLmtcheck(PushPos, PixWitdh, PixHight);
+            ChkFlg = !PosLmtcheck(PushPos, PixWidth, PixHeight);
             if(ChkFlg)
             {
                 return PushPos;
