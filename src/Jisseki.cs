@@ -61,7 +61,7 @@ public class Jisseki : MonoBehaviour
 
         foreach (var sub in arrJsks)
         {
-            sub.DoProc(0);
+            sub.DoProc(CommDef.jskProc.Init);
         }
     }
 
@@ -95,7 +95,7 @@ public class Jisseki : MonoBehaviour
         // The delayed call is not tracked, so switching tabs within the stagger window can still
         // start a meter on a hidden panel.
         DOVirtual.DelayedCall(delay, () => {
-            tgt.DoProc(1, val);
+            tgt.DoProc(CommDef.jskProc.Disp, val);
         });
     }
 

@@ -81,16 +81,16 @@ public class JissekiSub : MonoBehaviour
     }
 
     /// <summary>
-    /// Mode 0 resets the meter, mode 1 animates it up to val; other modes do nothing.
+    /// Init resets the meter, Disp animates it up to val; other modes do nothing.
     /// </summary>
     public void DoProc(int mode, int val = 0)
     {
         switch (mode)
         {
-            case 0:
+            case CommDef.jskProc.Init:
                 InitData();
                 break;
-            case 1:
+            case CommDef.jskProc.Disp:
                 maxVal = val;
                 DispData();
                 break;
